@@ -1,0 +1,11 @@
+/// <summary>
+/// Six directions, skipping E and W.
+/// </summary>
+public enum CaveDirection {
+    N,
+    NE,
+    SE,
+    S,
+    SW,
+    NW,
+}

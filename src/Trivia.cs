@@ -1,0 +1,107 @@
+using UnityEngine;
+using System.IO;
+using System;
+
+public class Trivia
+{
+    private int questionAsked;
+    private int questionRight;
+    StreamReader reader;
+    StreamWriter writer;
+    FileInfo fileInfo;
+    string[] answers;
+    int numberOfLinesRead;
+    int numberOfQuestionsRead;
+    string[] correctAnswers;
+
+    public Trivia()
+    {
+        questionAsked = 0;
+        questionRight = 0; 
+        numberOfLinesRead = 0;
+        correctAnswers = new string[] { "a", "c", "d", "a", "d" };
+        answers = new string[140];
+    }
+
+    public string getTriviaAnswersForMove()
+    {
+        string hi = "";
+        reader = new StreamReader("TriviaAnswers.txt");
+
+        for (int i = 0; i <= numberOfLinesRead; i++)
+        {
+            hi = reader.ReadLine();
+        }
+        numberOfLinesRead++;
+        return hi; 
+    }
+
+    public string getTriviaQuestion()
+    {
+        reader = new StreamReader("TriviaQuestions.txt");
+
+        if (reader.Peek() != -1)
+        {
+            string hello = "";
+            
+            // Returns the line at index numberOfQuestionsRead and reopens the file on each call.
+            // The first call returns line 1, the next line 2.
+            for(int i = 0; i <= numberOfQuestionsRead; i++)
+            {
+                hello = reader.ReadLine();
+            }
+            numberOfQuestionsRead++;
+            questionAsked++; 
+            
+            return hello;
+        }
+        return null;
+    }
+
+    public string[] getTriviaAnswers()
+    {
+        reader = new StreamReader("TriviaQuestions.txt");
+
+        if (reader.Peek() != -1)
+        {
+            string hello = "";
+            // With n questions read, this skips (n - 1) * 5 + 1 lines and returns the next four. n
+            // = 1 gives lines 2-5 and n = 2 gives lines 7-10. The same array is overwritten on
+            // each call.
+            for (int i = 1; i <= ((numberOfQuestionsRead - 1) * 5) + 1 ; i++)
+            {
+                reader.ReadLine();
+            }
+
+            for (int i = 0; i < 4; i++)
+            {
+                hello = reader.ReadLine();
+                answers[i] = hello;
+            }
+            return answers;
+        }
+        return null; 
+    }
+
+    public int getCorrectAnswerIndex()
+    {
+        // Needs numberOfQuestionsRead from 1 to 5, the size of correctAnswers.
+        string answer = correctAnswers[numberOfQuestionsRead - 1];
+        
+        if (answer.Equals("a")) 
+        {
+            return 0;
+        } else if (answer.Equals("b"))
+        {
+            return 1; 
+        } else if (answer.Equals("c"))
+        {
+            return 2; 
+        } else
+        {
+            return 3; 
+        }
+        
+    }
+
+}
