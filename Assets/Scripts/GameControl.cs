@@ -377,6 +377,7 @@ public class GameControl : MonoBehaviour
         myAudioSource.Stop();
         pauseGame();
         isRunningGame = false;
+        myHighScore.addNewScoreInfo(playerScore);
         myMainControl.showEndScreen(playerScore);
 
         yield return StartCoroutine(myHUD.fadeToTransparent());

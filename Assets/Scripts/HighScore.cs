@@ -13,6 +13,7 @@ public class HighScore
 
     public HighScore()
     {
+        reset();
     }
 
     /* Returns the array of existing high scores */

@@ -44,9 +44,9 @@ public class Trivia
         {
             string hello = "";
             
-            // Returns the line at index numberOfQuestionsRead and reopens the file on each call.
-            // The first call returns line 1, the next line 2.
-            for(int i = 0; i <= numberOfQuestionsRead; i++)
+            // Returns the first line of the question's five-line block and reopens the file on each
+            // call. The first call returns line 1, the next line 6.
+            for(int i = 0; i <= numberOfQuestionsRead * 5; i++)
             {
                 hello = reader.ReadLine();
             }

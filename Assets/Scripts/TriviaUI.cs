@@ -42,8 +42,8 @@ public class TriviaUI : MonoBehaviour {
   }
 
   /// <summary>
-  /// Keeps the last answer pressed; the index is 1-based to match getCorrectAnswerIndex as compared
-  /// in runTrivia.
+  /// Keeps the last answer pressed; the index is 1-based, one more than getCorrectAnswerIndex, and 0
+  /// while none has been pressed.
   /// </summary>
   void Update() {
     if(Input.GetButtonDown("Answer1")) {
@@ -98,7 +98,7 @@ public class TriviaUI : MonoBehaviour {
     // already holds.
     while(!ranOutOfCoins && currentQuestion <= Info.getTotalQuestions()) {
 	    changeQA();
-      if(playerAnswerIndex == correctAnswerIndex) {
+      if(playerAnswerIndex == correctAnswerIndex + 1) {
         answeredCorrect++;
       }
       currentQuestion++;
