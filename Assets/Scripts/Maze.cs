@@ -285,19 +285,19 @@ public class Maze
     /// <param name="col"></param>
     private void removeEdgeWalls(MazeCell myCell, int row, int col)
     {
-        // Outer cells have no neighbour beyond the ring. The end cells of rows 0-3 have nothing
-        // north because the row above is narrower, and those of rows 7-10 have nothing south. All
+        // Outer cells have no neighbour beyond the ring. The end cells of rows 0-4 have nothing
+        // north because the row above is narrower, and those of rows 6-10 have nothing south. All
         // of row 0 has nothing north and all of row 10 nothing south.
         int[] bounds = GetColBounds(row);
         //remove non cardinal direction walls on the left side of the maze
         if(col == bounds[0])
         {
-            if (row < 4)
+            if (row < 5)
             {
                 myCell.removeWall(WallDirection.North);
                 myCell.removeWall(WallDirection.West);
             }
-            else if (row < 7)
+            else if (row < 6)
             {
                 myCell.removeWall(WallDirection.West);
             }
@@ -310,12 +310,12 @@ public class Maze
         //remove non cardinal direction walls from the right side of the maze
         else if (col == bounds[1])
         {
-            if (row < 4)
+            if (row < 5)
             {
                 myCell.removeWall(WallDirection.North);
                 myCell.removeWall(WallDirection.East);
             }
-            else if (row < 7)
+            else if (row < 6)
             {
                 myCell.removeWall(WallDirection.East);
             }
