@@ -75,7 +75,6 @@ public class GameScene
 
         myCave.myBat = add<BatUI>("BatUI");
         myCave.myBat.myBat = sprite("Bat", 2, -7);
-        myCave.myBat.myAnimator = myCave.myBat.myBat.AddComponent<Animator>();
 
         myCave.myWumpusOrb = add<WumpusOrbUI>("WumpusOrbUI");
         myCave.myWumpusOrb.myWumpusOrb = sprite("WumpusOrb", -4, -6, "WumpusOrb");
