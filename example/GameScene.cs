@@ -69,9 +69,11 @@ public class GameScene
             myCave.myDoors[i] = door;
         }
 
-        myCave.myTalisman = add<TalismanUI>("TalismanUI");
-        myCave.myTalisman.myTalisman = sprite("Talisman", 0, 0);
-        myCave.myTalisman.myAnimator = animator(myCave.myTalisman.gameObject, "MakeTalisman", 1f, "makeTalismanComplete");
+        // The thrown clip is the entry state, played whenever the talisman shows; its events reach TalismanUI.
+        myCave.myTalisman = sprite("Talisman", 0, 0).AddComponent<TalismanUI>();
+        myCave.myTalisman.myTalisman = myCave.myTalisman.gameObject;
+        myCave.myTalisman.myAnimator = animator(myCave.myTalisman.myTalisman, "MakeTalisman", 1f, "makeTalismanComplete");
+        myCave.myTalisman.myAnimator.SetEntryClip(1.6f, "talismanComplete");
 
         myCave.myBat = add<BatUI>("BatUI");
         myCave.myBat.myBat = sprite("Bat", 2, -7);

@@ -49,22 +49,42 @@ namespace UnityEngine
         }
     }
 
-    /* A trigger tied to a clip calls the clip's animation event on the object's scripts when the
-     * clip ends; other triggers change nothing */
+    /* A trigger tied to a clip, or the entry clip, calls the clip's animation event on the object's
+     * scripts when the clip ends; other triggers change nothing */
     public class Animator : Behaviour
     {
         private readonly Dictionary<string, (float length, string animationEvent)> clips = new Dictionary<string, (float, string)>();
         private readonly List<(double time, string trigger, string animationEvent)> playing = new List<(double, string, string)>();
 
+        private (float length, string animationEvent)? entryClip;
+
         public void AddClip(string trigger, float length, string animationEvent) => clips[trigger] = (length, animationEvent);
+
+        /* The entry state's clip, which starts each time the object becomes active */
+        public void SetEntryClip(float length, string animationEvent)
+        {
+            entryClip = (length, animationEvent);
+            enter();
+        }
+
+        internal void enter()
+        {
+            playing.Clear();
+            if (entryClip is (float length, string animationEvent))
+            {
+                playing.Add((Engine.time + length, "Entry", animationEvent));
+            }
+        }
 
         /* The triggers whose clips are playing, for the host to show */
         public IEnumerable<string> playingTriggers => playing.Select(clip => clip.trigger);
 
+        // A trigger's clip replaces the one playing, as one state replaces another.
         public void SetTrigger(string name)
         {
             if (clips.TryGetValue(name, out var clip))
             {
+                playing.Clear();
                 playing.Add((Engine.time + clip.length, name, clip.animationEvent));
             }
         }

@@ -96,9 +96,17 @@ namespace UnityEngine
 
         public bool activeInHierarchy => isActive && !isDestroyed;
 
-        // Deactivating an object stops the coroutines of its scripts.
+        // Activating an object starts its animators' entry clips; deactivating it stops the
+        // coroutines of its scripts.
         public void SetActive(bool value)
         {
+            if (value && !isActive)
+            {
+                foreach (Animator animator in components.OfType<Animator>())
+                {
+                    animator.enter();
+                }
+            }
             isActive = value;
             if (!value)
             {

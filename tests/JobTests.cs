@@ -116,7 +116,10 @@ public class JobTests
         play.run("Talisman");
         Assert.Contains("Talismans: 0 | Turns: 0 | Essence: 5", play.screen);
         Assert.Contains("Talisman at " + (Vector2)front, play.screen);
-        play.run("wait 1.7");
+        play.run("wait 1.5");
+        Assert.Contains("Talisman at " + (Vector2)front, play.screen);
+        play.run("wait 0.2");
+        Assert.DoesNotContain("Talisman at", play.screen);
         Assert.Equal(hitsWumpus, play.location.getWumpusLocation() == -1);
 
         play.run("MakeTalisman");
@@ -235,5 +238,6 @@ public class JobTests
         Assert.Equal("[Menu] Press Select (menu music playing)\n", play.screen);
         play.run("Select");
         Assert.StartsWith("Talismans: 1 | Turns: 0 | Essence: 10 | Room: " + play.room + " ", play.screen);
+        Assert.EndsWith("Player at (0.0, -6.0)\n", play.screen);
     }
 }

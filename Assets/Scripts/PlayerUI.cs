@@ -85,10 +85,11 @@ public class PlayerUI : MonoBehaviour
         }
     }
 
-    /* Call when the game restarts */
+    /* Call when the game restarts; the player starts at the room's centre */
     public void reset()
     {
         myPlayer.reset();
+        setPositionToCenter();
         isWumpusDefeated = false;
     }
 
