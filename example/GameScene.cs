@@ -165,7 +165,8 @@ public class GameScene
     /* What the screen shows, read from the scene's objects */
     public string describe()
     {
-        string screen = string.Concat(myHUD.myScreenFader.myAnimator.playingTriggers.Select(fade => "[Screen] " + fade + "\n"));
+        string fade = myHUD.myScreenFader.myAnimator.playingTrigger;
+        string screen = fade != null ? "[Screen] " + fade + "\n" : "";
         if (myMenu.Menu.activeInHierarchy)
         {
             screen += "[Menu] Press Select" + (myMenu.MenuMusic.isPlaying ? " (menu music playing)" : "") + "\n";

@@ -2,7 +2,6 @@
 // that the game's scripts use, doing only the work that the scripts rely on.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -53,51 +52,44 @@ namespace UnityEngine
      * scripts when the clip ends; other triggers change nothing */
     public class Animator : Behaviour
     {
-        private readonly Dictionary<string, (float length, string animationEvent)> clips = new Dictionary<string, (float, string)>();
-        private readonly List<(double time, string trigger, string animationEvent)> playing = new List<(double, string, string)>();
+        private const string ENTRY = "Entry";
 
-        private (float length, string animationEvent)? entryClip;
+        private readonly Dictionary<string, (float length, string animationEvent)> clips = new Dictionary<string, (float, string)>();
+        private (double time, string trigger, string animationEvent)? playing;
 
         public void AddClip(string trigger, float length, string animationEvent) => clips[trigger] = (length, animationEvent);
 
         /* The entry state's clip, which starts each time the object becomes active */
         public void SetEntryClip(float length, string animationEvent)
         {
-            entryClip = (length, animationEvent);
+            AddClip(ENTRY, length, animationEvent);
             enter();
         }
 
         internal void enter()
         {
-            playing.Clear();
-            if (entryClip is (float length, string animationEvent))
-            {
-                playing.Add((Engine.time + length, "Entry", animationEvent));
-            }
+            playing = null;
+            SetTrigger(ENTRY);
         }
 
-        /* The triggers whose clips are playing, for the host to show */
-        public IEnumerable<string> playingTriggers => playing.Select(clip => clip.trigger);
+        /* The trigger whose clip is playing, or null, for the host to show */
+        public string playingTrigger => playing?.trigger;
 
         // A trigger's clip replaces the one playing, as one state replaces another.
         public void SetTrigger(string name)
         {
             if (clips.TryGetValue(name, out var clip))
             {
-                playing.Clear();
-                playing.Add((Engine.time + clip.length, name, clip.animationEvent));
+                playing = (Engine.time + clip.length, name, clip.animationEvent);
             }
         }
 
         internal void step()
         {
-            foreach (var clip in playing.ToArray())
+            if (playing is (double time, _, string animationEvent) && isActiveAndEnabled && Engine.time >= time - 1e-6)
             {
-                if (isActiveAndEnabled && Engine.time >= clip.time - 1e-6)
-                {
-                    playing.Remove(clip);
-                    Engine.send(gameObject, clip.animationEvent);
-                }
+                playing = null;
+                Engine.send(gameObject, animationEvent);
             }
         }
     }
