@@ -20,16 +20,19 @@ public class FileJobTests
         play.loseGame();
         play.run("Select");
         play.loseGame();
-        Assert.Equal(2, Regex.Matches(File.ReadAllText("Assets/Scripts/HighScoreFiles/HighScore.xml"), "<ScoreInfo>").Count);
+        string file = File.ReadAllText("Assets/Scripts/HighScoreFiles/HighScore.xml");
+        Assert.Equal(2, Regex.Matches(file, "<ScoreInfo>").Count);
+        // A new session reads the scores that the file holds, not those left in memory.
+        File.WriteAllText("Assets/Scripts/HighScoreFiles/HighScore.xml", file.Replace("<totalScore>0<", "<totalScore>5<"));
         play.newScene();
-        Assert.Equal(new[] { 0, 0 }, play.myScene.myGameControl.getHighScores().Select(s => s.getTotalScore()));
+        Assert.Equal(new[] { 5, 5 }, play.myScene.myGameControl.getHighScores().Select(s => s.getTotalScore()));
 
         HighScore highScore = new HighScore();
         for (int score = 10; score <= 90; score += 10)
         {
             highScore.addNewScoreInfo("Exorcist", 3, 2, 1, true, 4, score);
         }
-        Assert.Equal(new[] { 90, 80, 70, 60, 50, 40, 30, 20, 10, 0 }, new HighScore().getPlayerHighScores().Select(s => s.getTotalScore()));
+        Assert.Equal(new[] { 90, 80, 70, 60, 50, 40, 30, 20, 10, 5 }, new HighScore().getPlayerHighScores().Select(s => s.getTotalScore()));
     }
 
     [Fact]
@@ -99,11 +102,15 @@ public class FileJobTests
         Assert.Equal(lines[20], round.Question.text);
         Assert.Equal(lines.Skip(21).Take(4), new[] { round.Answer1, round.Answer2, round.Answer3, round.Answer4 }
             .Select(b => b.GetComponentInChildren<Text>().text));
+        // A second round starts again from the first question.
+        Assert.True(round.runTrivia(5));
 
         round = trivia("Answer1");
         Assert.False(round.runTrivia(3));
         Assert.Equal(lines[10], round.Question.text);
         Assert.False(trivia("Answer2").runTrivia(5));
+        // Made as Unity makes components, with no arguments, a round still runs.
+        Assert.False(new TriviaUI().runTrivia(0));
 
         Trivia answers = new Trivia();
         Assert.Equal(File.ReadAllLines("TriviaAnswers.txt").Take(2), new[] { answers.getTriviaAnswersForMove(), answers.getTriviaAnswersForMove() });

@@ -165,6 +165,12 @@ public class JobTests
             doors = new List<CaveDirection> { doors.Last() };
         }
         Assert.NotEqual(mazes[0], mazes[1]);
+
+        // A new game leaves no walls of the maze that was loaded.
+        play.follow(doors);
+        Assert.Contains("Maze walls", play.screen);
+        play.myScene.myGameControl.createNewGame("Exorcist");
+        Assert.DoesNotContain("Maze walls", play.screen);
     }
 
     [Fact]

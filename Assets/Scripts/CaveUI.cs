@@ -44,6 +44,7 @@ public class CaveUI : MonoBehaviour
     public void reset()
     {
         myWumpus.reset();
+        myMaze.reset();
         // The sorter is reset along with the Wumpus so a new game starts with no leftover
         // temporary sprites.
         mySpriteSorter.reset();

@@ -57,7 +57,7 @@ public class Dialogue
         if (File.Exists(filename))
         {
             XmlSerializer serializer = new XmlSerializer(dialogueList.GetType());
-            StreamReader reader = new StreamReader(filename);
+            using StreamReader reader = new StreamReader(filename);
             // The whole list is replaced by the file contents, discarding unsaved nodes.
             dialogueList = (List<DialogueNode>)serializer.Deserialize(reader);
             reader.Close();

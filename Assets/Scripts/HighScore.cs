@@ -59,7 +59,7 @@ public class HighScore
         if (File.Exists(filename))
         {
             XmlSerializer serializer = new XmlSerializer(playerScores.GetType());
-            StreamReader reader = new StreamReader(filename);
+            using StreamReader reader = new StreamReader(filename);
             // The loaded list replaces the static one.
             playerScores = (List<ScoreInfo>)serializer.Deserialize(reader);
             reader.Close();

@@ -18,8 +18,8 @@ public class MazeUI : MonoBehaviour
 
     public void reset()
     {
-        isLoaded = false;
         unloadMaze();
+        isLoaded = false;
     }
 
     public void setUpdate(bool isEnabled)

@@ -26,7 +26,7 @@ public class Trivia
     public string getTriviaAnswersForMove()
     {
         string hi = "";
-        reader = new StreamReader("TriviaAnswers.txt");
+        using StreamReader reader = new StreamReader("TriviaAnswers.txt");
 
         for (int i = 0; i <= numberOfLinesRead; i++)
         {
@@ -38,14 +38,16 @@ public class Trivia
 
     public string getTriviaQuestion()
     {
-        reader = new StreamReader("TriviaQuestions.txt");
+        using StreamReader reader = new StreamReader("TriviaQuestions.txt");
 
         if (reader.Peek() != -1)
         {
             string hello = "";
             
             // Returns the first line of the question's five-line block and reopens the file on each
-            // call. The first call returns line 1, the next line 6.
+            // call. The first call returns line 1, the next line 6; after the last question the
+            // first comes again.
+            numberOfQuestionsRead %= correctAnswers.Length;
             for(int i = 0; i <= numberOfQuestionsRead * 5; i++)
             {
                 hello = reader.ReadLine();
@@ -60,7 +62,7 @@ public class Trivia
 
     public string[] getTriviaAnswers()
     {
-        reader = new StreamReader("TriviaQuestions.txt");
+        using StreamReader reader = new StreamReader("TriviaQuestions.txt");
 
         if (reader.Peek() != -1)
         {

@@ -36,6 +36,12 @@ public class TriviaUI : MonoBehaviour {
     }
   }
 
+  /// <summary>
+  /// Unity makes the component without arguments: that gives the round that is not a wumpus's.
+  /// </summary>
+  public TriviaUI() : this(false) {
+  }
+
   void Start() {
     Canvas_Trivia.enabled = false;
     ranOutOfCoins = false;
