@@ -25,15 +25,15 @@ public class Trivia
 
     public string getTriviaAnswersForMove()
     {
-        string hi = "";
+        string answer = "";
         using StreamReader reader = new StreamReader("TriviaAnswers.txt");
 
         for (int i = 0; i <= numberOfLinesRead; i++)
         {
-            hi = reader.ReadLine();
+            answer = reader.ReadLine();
         }
         numberOfLinesRead++;
-        return hi; 
+        return answer; 
     }
 
     public string getTriviaQuestion()
@@ -42,7 +42,7 @@ public class Trivia
 
         if (reader.Peek() != -1)
         {
-            string hello = "";
+            string question = "";
             
             // Returns the first line of the question's five-line block and reopens the file on each
             // call. The first call returns line 1, the next line 6; after the last question the
@@ -50,12 +50,12 @@ public class Trivia
             numberOfQuestionsRead %= correctAnswers.Length;
             for(int i = 0; i <= numberOfQuestionsRead * 5; i++)
             {
-                hello = reader.ReadLine();
+                question = reader.ReadLine();
             }
             numberOfQuestionsRead++;
             questionAsked++; 
             
-            return hello;
+            return question;
         }
         return null;
     }
@@ -66,7 +66,6 @@ public class Trivia
 
         if (reader.Peek() != -1)
         {
-            string hello = "";
             // With n questions read, this skips (n - 1) * 5 + 1 lines and returns the next four. n
             // = 1 gives lines 2-5 and n = 2 gives lines 7-10. The same array is overwritten on
             // each call.
@@ -77,8 +76,7 @@ public class Trivia
 
             for (int i = 0; i < 4; i++)
             {
-                hello = reader.ReadLine();
-                answers[i] = hello;
+                answers[i] = reader.ReadLine();
             }
             return answers;
         }
