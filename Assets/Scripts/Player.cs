@@ -98,23 +98,23 @@ public class Player
     public int calculateScore(bool isWumpusDefeated)
     {
         //add all the Essence together first
-        int getEssence = STARTING_ESSENCE - TURN_ESSENCE * turns + COIN_ESSENCE * coins + TALISMAN_ESSENCE 
+        int essence = STARTING_ESSENCE - TURN_ESSENCE * turns + COIN_ESSENCE * coins + TALISMAN_ESSENCE 
                             * talismans - essenceDeduction;
         //add the wumpus's orb to the player if they have defeated the wumpus
         if (isWumpusDefeated)
         {
             // This is added before the floor, so a raw total of -10 becomes 40 rather than 50.
-            getEssence += WUMPUS_ORB_ESSENCE;
+            essence += WUMPUS_ORB_ESSENCE;
         }
 
         //if negative reset the player's score to zero
-        if (getEssence < 0)
+        if (essence < 0)
         {
-            getEssence = 0;
+            essence = 0;
         }
 
         //return the player's essence
-        return getEssence;
+        return essence;
     }
 
     //the score you get for defeating a wumpus is the same as the essence for defeating the wumpus'
