@@ -23,7 +23,7 @@ public class WSShootUI : MonoBehaviour, IWumpusState
     /// Player data is read first so the prediction and the movement use this step's values.
     /// </summary>
     public void runState() {
-        myWumpusInfo.setPlayerMovementInfo();;
+        myWumpusInfo.setPlayerMovementInfo();
         extrapolateNextTargetPosition();
         move();
     }

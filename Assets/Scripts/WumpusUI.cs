@@ -51,7 +51,7 @@ public class WumpusUI : MonoBehaviour
   }
 
   public float getWumpusWaitTime() {
-    return myWumpusInfo.getWumpusWaitTime();;
+    return myWumpusInfo.getWumpusWaitTime();
   }
 
   public void loadNewWumpusEncounter() {
