@@ -96,8 +96,7 @@ public class Cave
         // array.
         foreach (CaveDirection i in tunnelDirections[currRoomNumber])
         {
-            int dirIndex = (int)i;
-            activeDoors[dirIndex] = true;
+            activeDoors[(int)i] = true;
         }
         return activeDoors;
     }

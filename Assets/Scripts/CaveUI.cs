@@ -181,7 +181,7 @@ public class CaveUI : MonoBehaviour
     public void loadContinueWumpusEncounter(CaveDirection oldTargetDoorDirection)
     {
         // A chasing Wumpus appears at the door the player entered through.
-        myWumpus.setPosition((Vector2)getEntranceCoordinates(oldTargetDoorDirection));
+        myWumpus.setPosition(getEntranceCoordinates(oldTargetDoorDirection));
         myWumpus.loadContinueWumpusEncounter();
     }
 

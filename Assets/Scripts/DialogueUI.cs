@@ -6,7 +6,7 @@ public class DialogueUI : MonoBehaviour
     void Start()
     {
         // Building the dialogue loads its file; the result is not kept.
-        Dialogue dialogue = new Dialogue(Interlocutors.PLAYER_BAT1);
+        new Dialogue(Interlocutors.PLAYER_BAT1);
     }
 
     // Update is called once per frame

@@ -64,7 +64,7 @@ public class DoorUI : MonoBehaviour
             doorY += frontOffset;
         }
         // z is zero so the point sits on the 2D sprite plane.
-        return new Vector3(doorX, doorY, (float)0);
+        return new Vector3(doorX, doorY, 0f);
     }
 
     public CaveDirection getDirection()
