@@ -10,7 +10,7 @@ public class Cave
     private TextAsset[] caveMapsText;
 
     private CaveDirection[][] tunnelDirections = new CaveDirection[NUMBER_OF_ROOMS][];
-    private int[,] caveConnections = new int[NUMBER_OF_ROOMS, 6];
+    private int[,] caveConnections = new int[NUMBER_OF_ROOMS, NUMBER_OF_CONNECTIONS];
     private int caveMapNumber = 1;
 
     public Cave(TextAsset cct, TextAsset[] cmt)
@@ -77,9 +77,9 @@ public class Cave
     /* Returns the room numbers connected to the current room number */
     public int[] getAdjacentRooms(int currRoomNumber)
     {
-        int[] adjacentRooms = new int[6];
+        int[] adjacentRooms = new int[NUMBER_OF_CONNECTIONS];
 
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < NUMBER_OF_CONNECTIONS; i++)
         {
             adjacentRooms[i] = getAdjacentRoomNumber(currRoomNumber, (CaveDirection)i);
         }
@@ -90,7 +90,7 @@ public class Cave
      * tunnel entrance in the room number */
     public bool[] getActiveDoors(int currRoomNumber)
     {
-        bool[] activeDoors = new bool[6];
+        bool[] activeDoors = new bool[NUMBER_OF_CONNECTIONS];
 
         // Each listed direction turns on its door; values must be 0 to 5 or this indexes past the
         // array.

@@ -98,7 +98,7 @@ public class Maze
             //compute a random starting direction
             int randomDirection = rand.Next(0, Direction.numDirections);
             //loop through the directions
-            for (int i = randomDirection; i < randomDirection + 4; i++)
+            for (int i = randomDirection; i < randomDirection + Direction.numDirections; i++)
             {
                 //we use the mod operator with numDirections so that all directions are checked from our start location
                 Direction currentDirection = directions[i % Direction.numDirections];
@@ -195,9 +195,9 @@ public class Maze
         // Rows 0-3 and 7-10 mirror each other, and rows 4-6 span all 16 columns. Each row is
         // centred, so its end is NumCols - 1 - start. For example, row 0 gives 4..11 and row 3
         // gives 1..14. Row 7 gives 4 - (11 - 7) + 1 = 1, so 1..14, and row 10 gives 4..11.
-        if (row < 4)
+        if (row < GridIndent)
         {
-            bounds[0] = 4 - row; //Calculates the beginning of given row (the minimum)
+            bounds[0] = GridIndent - row; //Calculates the beginning of given row (the minimum)
 
             //Calculates the end of given row (the maximum)
             bounds[1] = NumCols - bounds[0] - 1;
@@ -212,7 +212,7 @@ public class Maze
         {
             //Calculates the beginning of given row (the minimum) by starting at the column 4 and subtrating the distance
             // from the 11th row until it reaches row 7
-            bounds[0] = 4 - (NumRows - row) + 1;
+            bounds[0] = GridIndent - (NumRows - row) + 1;
 
             //Calculates the end of given row (the maximum)
             bounds[1] = NumCols - bounds[0] - 1;
