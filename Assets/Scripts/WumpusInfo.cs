@@ -14,7 +14,7 @@ public class WumpusInfo
   public Rigidbody2D myRigidbody;
   public ParticleSystem myParticleSystem;
 
-  public readonly float SPEED = 1f * 3;
+  public readonly float SPEED = 3f;
   /// <summary>
   /// The Vector3 becomes a Vector2 and the z of -6 is dropped.
   /// </summary>
