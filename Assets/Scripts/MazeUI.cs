@@ -58,8 +58,8 @@ public class MazeUI : MonoBehaviour
                         if (mazeGrid[i, j].getWall((WallDirection)walls))
                         {
                             //instantiates the maze walls using methodic math to place the walls correctly
-                            temporaryListForMazeWalls.Add(Instantiate(WallPrefabs[walls], new Vector3(-8 + (j),
-                                                                                                        -1 - (i),
+                            temporaryListForMazeWalls.Add(Instantiate(WallPrefabs[walls], new Vector3(-8 + j,
+                                                                                                        -1 - i,
                                                                                                         0),
                                                                                                         transform.rotation));
                         }
